@@ -7,10 +7,14 @@ public class AnaliticsBtnClicks : MonoBehaviour {
 				public bool IS_DEBUG = true;
 
 				/// <summary>
-				/// Logging hook whose body is empty, so clicks are not recorded.
+				/// Sends the click to GoogleAnalytics when IS_EnabledAnaliticts, and logs it when IS_DEBUG.
 				/// </summary>
 				public void ClickLog(string wndName, string btnName)
 				{
+					if(IS_EnabledAnaliticts && GoogleAnalytics.Instance)
+						GoogleAnalytics.Instance.LogEvent(wndName, btnName, string.Empty, 0);
+					if(IS_DEBUG)
+						Debug.Log("AnaliticsBtnClicks ClickLog " + wndName + " " + btnName);
 				}
 	
     void Awake()
@@ -18,7 +22,7 @@ public class AnaliticsBtnClicks : MonoBehaviour {
         Instance = this;
     }
 	/// <summary>
-	/// Prints a notice when the debug flag is set; nothing else reads IS_DEBUG here.
+	/// Prints a notice when the debug flag is set.
 	/// </summary>
 	void Start () {
 		if(IS_DEBUG)

@@ -9,13 +9,11 @@ public class CrashGroundListener : MonoBehaviour {
 			foreach (ContactPoint contact in collision.contacts) {
 				Debug.DrawRay(contact.point, contact.normal, Color.white);
 			}
-			// Any contact with a GroundCrash object crashes the plane; the speed test has no
-			// effect.
 			if (collision.relativeVelocity.magnitude > 2)
             {
-			}
             if (AirBusCtrl.Instance)
                 AirBusCtrl.Instance.Crush();
+			}
 		}
 	}
 }

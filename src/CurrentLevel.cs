@@ -35,6 +35,8 @@ public class CurrentLevel : MonoBehaviour {
         Debug.Log("CurrentLevel Init");
 
         currentWaypointActive = -1;
+        isAllWaypointChecked = false;
+        ShowFinishZone(false);
 		if(ISDEBUG)
         Debug.Log("currentWaypointActive = " + currentWaypointActive.ToString());
 

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
-/// Waits Sec seconds but does not touch ForceObjs.
+/// Switches off each of ForceObjs Sec seconds after the start.
 /// </summary>
 public class DisableForceAfterTime : MonoBehaviour {
 
@@ -12,11 +12,13 @@ public class DisableForceAfterTime : MonoBehaviour {
 
 
 	void Start () {
-	
+		StartCoroutine(Timer());
 	}
 
 IEnumerator Timer()
 {
         yield return new WaitForSeconds(Sec);
+        foreach (ConstantForce force in ForceObjs)
+            force.enabled = false;
 }
 }

@@ -48,7 +48,7 @@ public class GameData : MonoBehaviour {
 		}
 
 
-		return lastLevelNum;
+		return 0;
 		
 	
 	}
@@ -261,6 +261,7 @@ public class GameData : MonoBehaviour {
 
 
 		RefreshPlayerData();
+		GetCurrentPlain();
 
 	}
 

@@ -293,11 +293,12 @@ public class MyAirInput : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Only the left/right and up/down values are sent to the controller, once every frame. With no
-	/// controller, the values are kept but go nowhere.
+	/// Only the left/right and up/down values are sent to the controller, each frame while a key is
+	/// held, so idle keys leave the joystick and tilt in charge. With no controller, the values are
+	/// kept but go nowhere.
 	/// </summary>
 	void UpdateAirBus() {
-		if( AirBusCtrl.Instance ) {
+		if( AirBusCtrl.Instance && ( isLeft || isRight || isUp || isDown ) ) {
 			AirBusCtrl.Instance.LeftRight( leftRightVal );
 			AirBusCtrl.Instance.UpDown( upDownVal );
 		}

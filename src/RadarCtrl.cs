@@ -80,6 +80,7 @@ public class RadarCtrl : MonoBehaviour {
 		}else
 		{
 			AimSprite.SetActive(true);
+			UpdateAim();
 		}
 
 

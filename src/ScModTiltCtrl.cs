@@ -128,8 +128,8 @@ public class ScModTiltCtrl : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the upper bound is clamped before negation, so a reading 0.3 below calibration with
-    /// strength 1.5 returns 0.45, while one 0.8 above returns -1.
+    /// Clamped to -1..1 before negation, so a reading 0.3 below calibration with strength 1.5
+    /// returns 0.45, one 0.8 above returns -1 and one 1 below returns 1.
     /// </summary>
     public float GetUpdownVal()
     {
@@ -139,6 +139,8 @@ public class ScModTiltCtrl : MonoBehaviour
         val = UpDownStrong * val;
         if (val > 1)
             val = 1;
+        if (val < -1)
+            val = -1;
 
         return -val;
     }
