@@ -122,11 +122,19 @@ public static class Player
         {
             s += "\n  " + mb.GetType().Name + ":";
             foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
-            {
-                object v = f.GetValue(mb);
-                s += " " + f.Name + "=" + (v is UnityEngine.Object o ? (o ? o.name : "null") : v is System.Collections.ICollection c ? c.Count + " items" : v);
-            }
+                s += " " + f.Name + "=" + Value(f.GetValue(mb));
         }
         return s;
+    }
+
+    static string Value(object v)
+    {
+        if (v is UnityEngine.Object o)
+            return o ? o.name : "null";
+        if (v is System.Collections.IEnumerable list && !(v is string))
+            return "[" + string.Join("; ", list.Cast<object>().Select(Value)) + "]";
+        if (v != null && v.GetType().IsClass && !(v is string))
+            return string.Join(" ", v.GetType().GetFields().Select(f => f.Name + "=" + f.GetValue(v)));
+        return v == null ? "null" : v.ToString();
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -9,7 +10,8 @@ using Xunit;
 /// the player does through the start's actions.</summary>
 public abstract class GameTest
 {
-    protected static readonly string[] Level0Flight = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "level0.txt"));
+    protected static readonly string[] Level0Flight = File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "level0.txt"))
+        .Where(line => !line.StartsWith("show")).ToArray();
 
     protected GameTest()
     {
