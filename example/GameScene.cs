@@ -267,14 +267,12 @@ public static class GameScene
         return go;
     }
 
-    static void Stars(GameWinWnd wnd, GameObject go)
+    /// <summary>Sets the six star fields, Star_1_on to Star_3_off, as the inspector would.</summary>
+    static void Stars(Component target, GameObject go)
     {
-        wnd.Star_1_on = New(go.name + "Star1On", go);
-        wnd.Star_2_on = New(go.name + "Star2On", go);
-        wnd.Star_3_on = New(go.name + "Star3On", go);
-        wnd.Star_1_off = New(go.name + "Star1Off", go);
-        wnd.Star_2_off = New(go.name + "Star2Off", go);
-        wnd.Star_3_off = New(go.name + "Star3Off", go);
+        foreach (string state in new[] { "on", "off" })
+            for (int i = 1; i <= 3; i++)
+                target.GetType().GetField("Star_" + i + "_" + state).SetValue(target, New(go.name + "Star" + i + (state == "on" ? "On" : "Off"), go));
     }
 
     /// <summary>The level list, with one item per level.</summary>
@@ -290,12 +288,7 @@ public static class GameScene
             item.LevelNum = Label(itemObj.name + "Num", itemObj);
             item.LockedSprite = New(itemObj.name + "Locked", itemObj);
             item.SelectedSprite = New(itemObj.name + "Selected", itemObj);
-            item.Star_1_on = New(itemObj.name + "Star1On", itemObj);
-            item.Star_2_on = New(itemObj.name + "Star2On", itemObj);
-            item.Star_3_on = New(itemObj.name + "Star3On", itemObj);
-            item.Star_1_off = New(itemObj.name + "Star1Off", itemObj);
-            item.Star_2_off = New(itemObj.name + "Star2Off", itemObj);
-            item.Star_3_off = New(itemObj.name + "Star3Off", itemObj);
+            Stars(item, itemObj);
             item.ClickLevelSelectComponent = itemObj.AddComponent<OnClickLevelSelect>();
             wnd.Items.Add(item);
         }

@@ -19,7 +19,15 @@ public static class Player
         string[] w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
         if (w.Length == 0)
             return Status();
-        string said = Act(w);
+        string said;
+        try
+        {
+            said = Act(w);
+        }
+        catch (FormatException)
+        {
+            said = "not a number in: " + line;
+        }
         if (said != null)
             return said;
         if (w[0] != "wait")

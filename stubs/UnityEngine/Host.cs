@@ -235,7 +235,8 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            BeginFrame();
+            pendingDown.Clear();
+            pendingUp.Clear();
             BeginFrame();
             acceleration = Vector3.zero;
         }
