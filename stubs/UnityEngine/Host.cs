@@ -56,10 +56,10 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            return objects.FirstOrDefault(g => g.name == name && !g.destroyed && !Tree(g).Any(p => p.prefab));
+            return objects.FirstOrDefault(g => g.name == name && !g.destroyed && !Ancestors(g).Any(p => p.prefab));
         }
 
-        static IEnumerable<GameObject> Tree(GameObject g)
+        static IEnumerable<GameObject> Ancestors(GameObject g)
         {
             for (; g is not null; g = g.transform.parentT?.gameObject)
                 yield return g;
