@@ -96,15 +96,16 @@ namespace UnityEngine
                 rb.force = Vector3.zero;
             }
 
+            Dictionary<BoxCollider, Rigidbody> bodies = boxes.ToDictionary(box => box, box => box.Body());
             HashSet<(BoxCollider, BoxCollider)> now = new HashSet<(BoxCollider, BoxCollider)>();
             foreach (BoxCollider own in boxes)
             {
-                Rigidbody rb = own.Body();
+                Rigidbody rb = bodies[own];
                 if (rb is null)
                     continue;
                 foreach (BoxCollider other in boxes)
                 {
-                    if (other.Body() == rb || !Overlap(own, other, rb, fromY[rb]))
+                    if (bodies[other] == rb || !Overlap(own, other, rb, fromY[rb]))
                         continue;
                     var key = own.id < other.id ? (own, other) : (other, own);
                     if (now.Add(key) && !pairs.Contains(key))
