@@ -116,7 +116,7 @@ public class AirBusCtrl : MonoBehaviour {
         if (SndCtrl.Instance)
             SndCtrl.Instance.WheelsClose();
         // The pivots are deactivated after three seconds, once the retract animation has mostly
-        // finished.
+        // finished, unless the wheels were lowered again meanwhile.
         StartCoroutine(HideWheelsTime());
 	}
 
@@ -133,6 +133,8 @@ public class AirBusCtrl : MonoBehaviour {
 	IEnumerator HideWheelsTime()
 	{
 		yield return new WaitForSeconds(3f);
+		if (tmpToLeft != LeftWheelRotTo)
+			yield break;
 
 		WheelsPivotleft.SetActive(false);
 		WheelsPivotRight.SetActive(false);

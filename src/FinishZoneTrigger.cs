@@ -16,10 +16,10 @@ public class FinishZoneTrigger : MonoBehaviour {
 		{
 			if(ISDEBUG)
 			Debug.Log("Player ENTER in FinishZone");
-		}
 
-		isCheck = true;
-		StartCoroutine(RefreshStoppingPlane());
+			isCheck = true;
+			StartCoroutine(RefreshStoppingPlane());
+		}
 
 	}
 

@@ -23,6 +23,7 @@ public class RefreshFinishTexture : MonoBehaviour {
 	void Start () 
 	{
 		rend = GetComponent<Renderer>();
+		Refresh();
 	}
 
 

@@ -21,9 +21,9 @@ public class SmoothCamera2D : MonoBehaviour {
             if (positionSmoothFollow)
             {
                 Vector3 pointWithDepth = GetComponent<Camera>().WorldToViewportPoint(new Vector3(target.position.x, target.position.y, -10));
-                Vector3 delta = new Vector3(target.position.x, target.position.y, 10) - GetComponent<Camera>().ViewportToWorldPoint(new Vector3(.5f, .5f, -10));
+                Vector3 delta = new Vector3(target.position.x, target.position.y, -10) - GetComponent<Camera>().ViewportToWorldPoint(new Vector3(.5f, .5f, pointWithDepth.z));
                 Vector3 destination = transform.position + delta;
-                transform.position = Vector3.SmoothDamp(new Vector3(target.position.x, target.position.y, -10), destination, ref velocity, dampTime);
+                transform.position = Vector3.SmoothDamp(transform.position, destination, ref velocity, dampTime);
             }
 
             if (rotateSmoothFollow)

@@ -246,6 +246,7 @@ public class JobTests : GameTest
         Assert.False(Find("TerminalGround").GetComponent<MeshRenderer>().enabled);
         Transform map = Find("MapCamera").transform;
         Assert.Equal(AirBusCtrl.Instance.transform.position.y, map.position.y, 1);
+        Assert.Equal(AirBusCtrl.Instance.transform.position.z - 10, map.position.z, 1);
 
         for (int i = 0; i < 3; i++)
             LevelsCtrl.Instance.CurrentLevelWaypointChecked();
