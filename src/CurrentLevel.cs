@@ -100,7 +100,7 @@ public class CurrentLevel : MonoBehaviour {
             return;
         }
 
-		WaypointSwitcher tmpSwt = (WayPointList[currentWaypointActive].GetComponent<WaypointSwitcher>() as  WaypointSwitcher);
+		WaypointSwitcher tmpSwt = WayPointList[currentWaypointActive].GetComponent<WaypointSwitcher>();
         if (tmpSwt)
             tmpSwt.ShowGreen();
 		else

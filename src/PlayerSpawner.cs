@@ -27,7 +27,7 @@ public class PlayerSpawner : MonoBehaviour {
 			return;
 		}		
 
-		CrushedInstanced =  Instantiate (CrushedObj, 	pos.position, 	pos.rotation) as GameObject;
+		CrushedInstanced =  Instantiate (CrushedObj, 	pos.position, 	pos.rotation);
 	}
 
 	public void KillCrushed()
@@ -57,7 +57,7 @@ public class PlayerSpawner : MonoBehaviour {
 		}
 
 
-		PlayerSpawned =  Instantiate (PlayerObj, 	pos.position, 	pos.rotation) as GameObject;
+		PlayerSpawned =  Instantiate (PlayerObj, 	pos.position, 	pos.rotation);
 
 
 	}

@@ -25,7 +25,7 @@ public class TileAnimation : MonoBehaviour {
         // texture height per second.
         float offset = Time.time * -scrollSpeed;
         // Reading rend.material creates a per-renderer material copy in Unity.
-        Vector3 mat = (Vector3)rend.material.GetTextureOffset("_MainTex");
+        Vector2 mat = rend.material.GetTextureOffset("_MainTex");
         mat.y = offset;
         rend.material.SetTextureOffset("_MainTex", mat);
     }
