@@ -65,17 +65,15 @@ public class AirBusCtrl : MonoBehaviour {
 
     void BackWings()
     {
-        float newLeftRight = leftRightVal;
         if(BackCenterWing)
         {
-            float BackCenterVal = newLeftRight * BackCenterKoeficent;
+            float BackCenterVal = leftRightVal * BackCenterKoeficent;
             BackCenterWing.transform.localRotation = Quaternion.Euler(0f, -BackCenterVal, 0f);
         }
 
         if(BackLeftWing && BackRightWing)
         {
-            float newUpDown = upDownVal;
-            float LeftRightVal = newUpDown * BackLeftRightCoeficent;
+            float LeftRightVal = upDownVal * BackLeftRightCoeficent;
             BackLeftWing.transform.localRotation = Quaternion.Euler(-LeftRightVal, 0f, 0f);
             BackRightWing.transform.localRotation = Quaternion.Euler(-LeftRightVal, 0f, 0f);
         }
@@ -190,10 +188,8 @@ public class AirBusCtrl : MonoBehaviour {
 	}
 	void RefreshSpeedMeter()
 	{
-		float tmpVal = 1f;
-		float Abs = CurrentVelosity;
 		// Percent of MaxVelosityRadar, which can exceed 100 when the plane flies faster than that.
-		tmpVal =  Abs / MaxVelosityRadar * 100;
+		float tmpVal = CurrentVelosity / MaxVelosityRadar * 100;
 		if(SpeedMeter.Instance)
 			SpeedMeter.Instance.SetPercent(tmpVal);
     }
@@ -252,25 +248,19 @@ public class AirBusCtrl : MonoBehaviour {
 	}
     float ConvertAxisAcceleratToForce(float axisAcc)
 	{
-        float tmpForce = 0;
-
         if (SndCtrl.Instance)
             SndCtrl.Instance.EnginePitch(CalculatePitchEngine(axisAcc));
 
-        tmpForce = MaxForce * axisAcc;
-		return tmpForce;
+		return MaxForce * axisAcc;
 	}
 
 
     float CalculatePitchEngine(float accelCalue)
     {
-        float tmp = 0;
-        tmp = EnginePitchTo - EnginePitchFrom;
-        float retVal = 0;
+        float tmp = EnginePitchTo - EnginePitchFrom;
         // Throttle 0 gives EnginePitchFrom and throttle 1 gives EnginePitchTo; with the defaults
         // 0.5 gives 1.0.
-        retVal = (accelCalue * tmp) + EnginePitchFrom;
-        return retVal;
+        return (accelCalue * tmp) + EnginePitchFrom;
     }
     void UpdateControlsFromUI()
 	{
@@ -350,8 +340,7 @@ public class AirBusCtrl : MonoBehaviour {
 	void TiltOnRightLeft()
 	{
 		float speed = 1f;
-		Vector3 tmpEuler = new Vector3(0,0,0);
-		tmpEuler = RigBodyAir.rotation.eulerAngles;
+		Vector3 tmpEuler = RigBodyAir.rotation.eulerAngles;
 		if (isOnGround)
 		{ 
 			tmpRotLeftVal = Mathf.Lerp(tmpRotLeftVal,0f,Time.deltaTime * speed);

@@ -213,8 +213,7 @@ public class GameData : MonoBehaviour {
 		
 		Debug.Log("Player Data Saving...");
 		
-		string newData = System.String.Empty;
-		newData = XMLSaveRead.SerializeObject<List<OneLevel>>(Levels);
+		string newData = XMLSaveRead.SerializeObject<List<OneLevel>>(Levels);
 		Debug.Log(newData);
 
 		PlayerPrefs.SetString("PlayerData",newData);

@@ -55,10 +55,8 @@ public class JoyStickCtrl : MonoBehaviour {
 		if (!JoystickCollider)
 			return;
 
-		float ColWidthX = 0;
-		float ColWidthY = 0;
-		ColWidthX = JoystickCollider.size.x;
-		ColWidthY = JoystickCollider.size.y;
+		float ColWidthX = JoystickCollider.size.x;
+		float ColWidthY = JoystickCollider.size.y;
 		Vector3 tmpCurrentPos = Pivot.localPosition;
 		if (Pivot.localPosition.x < -ColWidthX / 2)
 		{
@@ -105,23 +103,16 @@ public class JoyStickCtrl : MonoBehaviour {
 	}
 	void CalculateXYaxis()
 	{
-		float ColWidthX = 0;
-		float ColWidthY = 0;
-		float CurrentPivotX = 0;
-		float CurrentPivotY = 0;
-		CurrentPivotX = Pivot.localPosition.x;
-		CurrentPivotY = Pivot.localPosition.y;
+		float CurrentPivotX = Pivot.localPosition.x;
+		float CurrentPivotY = Pivot.localPosition.y;
 
-		ColWidthX = JoystickCollider.size.x;
-		ColWidthY = JoystickCollider.size.y;
-
-		float tmpXaxisCurrent = 0f;
-		float tmpYaxisCurrent = 0f;
+		float ColWidthX = JoystickCollider.size.x;
+		float ColWidthY = JoystickCollider.size.y;
 
 		// Position is divided by the half width, so on a 200 wide collider a pivot at x = 50 gives
 		// 0.5.
-		tmpXaxisCurrent = CurrentPivotX / (ColWidthX/2);
-		tmpYaxisCurrent = CurrentPivotY / (ColWidthY/2);
+		float tmpXaxisCurrent = CurrentPivotX / (ColWidthX/2);
+		float tmpYaxisCurrent = CurrentPivotY / (ColWidthY/2);
 		// Rounding to three decimals makes small jitter near the centre read as exactly zero.
 		tmpXaxisCurrent = (float)System.Math.Round(tmpXaxisCurrent, 3);
 		tmpYaxisCurrent = (float)System.Math.Round(tmpYaxisCurrent, 3);

@@ -85,9 +85,7 @@ public class LevelScrollItem : MonoBehaviour {
 			Debug.LogError("LevelScrolItem SetLevelNum : LevelNum label = null");
 		}
 		
-		int showLevel	= 0;
-		
-		showLevel = level + 1;
+		int showLevel = level + 1;
 		LevelNum.text = showLevel.ToString();
 
 		curLevelNum = level;

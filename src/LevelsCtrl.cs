@@ -230,8 +230,7 @@ public class LevelsCtrl : MonoBehaviour {
 
 	void PlayerSetPosition()
 	{
-		Transform startPos;
-		startPos = currentLevelPlay.GetPlayerStartPos();
+		Transform startPos = currentLevelPlay.GetPlayerStartPos();
 
 		if(PlayerSpawner.Instance)
 		{

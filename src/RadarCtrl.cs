@@ -43,8 +43,6 @@ public class RadarCtrl : MonoBehaviour {
 		}
 
 		Vector3 posAir = new Vector3(0,0,0);
-		Quaternion rotAir = new Quaternion (0,0,0,0);
-		Vector3 newPos= new Vector3(0,0,0);;
 
 	
 		if(AirBusCtrl.Instance)
@@ -55,7 +53,7 @@ public class RadarCtrl : MonoBehaviour {
 
 		// Puts the plane's position in the target's local space. Local x and z become the sprite's
 		// x and y.
-		newPos = currentTarget.InverseTransformPoint(posAir);
+		Vector3 newPos = currentTarget.InverseTransformPoint(posAir);
 
 
 		Vector2 newPosVec2 = new Vector2(newPos.x,newPos.z);

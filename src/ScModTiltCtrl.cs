@@ -97,8 +97,7 @@ public class ScModTiltCtrl : MonoBehaviour
         if (!isTiltEnabled)
             return 0;
 
-        float val = 0;
-        val = accelerometerCurrent.x;
+        float val = accelerometerCurrent.x;
         val = val * LeftRightStrong;
         if (val > 1)
             val = 1;
@@ -133,9 +132,7 @@ public class ScModTiltCtrl : MonoBehaviour
     /// </summary>
     public float GetUpdownVal()
     {
-        float val = 0;
-
-        val = CorrectedUpdown(accelerometerCurrent.z);
+        float val = CorrectedUpdown(accelerometerCurrent.z);
         val = UpDownStrong * val;
         if (val > 1)
             val = 1;
@@ -150,9 +147,7 @@ public class ScModTiltCtrl : MonoBehaviour
     /// </summary>
     private float CorrectedUpdown(float rawValue)
     {
-        float val = 0;
-       
-        val = rawValue - StartedUpDownValue;
+        float val = rawValue - StartedUpDownValue;
 
         // debug
         if (isDebugMode && LabelAccelCorrectedUpDown)
