@@ -16,7 +16,7 @@ public class JoyStickCtrl : MonoBehaviour {
 	public float YaxisCurrent = 0f;
 	public bool isJoystickListen = false;
 	BoxCollider JoystickCollider;
-	Vector2 clickedPos = new Vector2(0,0);
+	Vector2 clickedPos = Vector2.zero;
 	float Xaxis = 0f;
 	float Yaxis = 0f;
 	public float SpeedToResetPosition = 1f;

@@ -42,7 +42,7 @@ public class RadarCtrl : MonoBehaviour {
 			return;
 		}
 
-		Vector3 posAir = new Vector3(0,0,0);
+		Vector3 posAir = Vector3.zero;
 
 	
 		if(AirBusCtrl.Instance)

@@ -18,9 +18,9 @@ public class ScModTiltCtrl : MonoBehaviour
 
     private bool isTiltEnabled;
     
-    private Vector3 accelerometerCurrent = new Vector3(0f, 0f, 0f);
-    private Vector3 aceelerometerStarted = new Vector3(0f, 0f, 0f);
-    private Vector3 aceelerometerCorrected = new Vector3(0f, 0f, 0f);
+    private Vector3 accelerometerCurrent = Vector3.zero;
+    private Vector3 aceelerometerStarted = Vector3.zero;
+    private Vector3 aceelerometerCorrected = Vector3.zero;
     private float UpDownOfsett;
     private float StartedUpDownValue;
 
