@@ -73,9 +73,9 @@ public class AirBusCtrl : MonoBehaviour {
 
         if(BackLeftWing && BackRightWing)
         {
-            float LeftRightVal = upDownVal * BackLeftRightCoeficent;
-            BackLeftWing.transform.localRotation = Quaternion.Euler(-LeftRightVal, 0f, 0f);
-            BackRightWing.transform.localRotation = Quaternion.Euler(-LeftRightVal, 0f, 0f);
+            float BackLeftRightVal = upDownVal * BackLeftRightCoeficent;
+            BackLeftWing.transform.localRotation = Quaternion.Euler(-BackLeftRightVal, 0f, 0f);
+            BackRightWing.transform.localRotation = Quaternion.Euler(-BackLeftRightVal, 0f, 0f);
         }
     }
 	/// <summary>
@@ -189,9 +189,9 @@ public class AirBusCtrl : MonoBehaviour {
 	void RefreshSpeedMeter()
 	{
 		// Percent of MaxVelosityRadar, which can exceed 100 when the plane flies faster than that.
-		float tmpVal = CurrentVelosity / MaxVelosityRadar * 100;
+		float percent = CurrentVelosity / MaxVelosityRadar * 100;
 		if(SpeedMeter.Instance)
-			SpeedMeter.Instance.SetPercent(tmpVal);
+			SpeedMeter.Instance.SetPercent(percent);
     }
 
     public float GetSpeed()
@@ -257,10 +257,10 @@ public class AirBusCtrl : MonoBehaviour {
 
     float CalculatePitchEngine(float accelCalue)
     {
-        float tmp = EnginePitchTo - EnginePitchFrom;
+        float pitchRange = EnginePitchTo - EnginePitchFrom;
         // Throttle 0 gives EnginePitchFrom and throttle 1 gives EnginePitchTo; with the defaults
         // 0.5 gives 1.0.
-        return (accelCalue * tmp) + EnginePitchFrom;
+        return (accelCalue * pitchRange) + EnginePitchFrom;
     }
     void UpdateControlsFromUI()
 	{

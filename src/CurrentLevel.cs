@@ -50,10 +50,10 @@ public class CurrentLevel : MonoBehaviour {
 
     }
 
-    void RefreshGUI(string val, string val2)
+    void RefreshGUI(string current, string all)
     {
         if (WaypointGUIrefresh.Instance)
-            WaypointGUIrefresh.Instance.Set(val, val2);
+            WaypointGUIrefresh.Instance.Set(current, all);
         else
             Debug.LogError("CurrentLevel RefreshGUI WaypointGUIrefresh.Instance==null");
     }

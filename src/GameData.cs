@@ -28,11 +28,11 @@ public class GameData : MonoBehaviour {
 	{
 		int lastLevelNum = 0;
 
-		int inCount = Levels.Count - 1;
+		int lastIndex = Levels.Count - 1;
 
-		Debug.Log("GameData GetLastUnlockedLevel ... in count=" + inCount);
+		Debug.Log("GameData GetLastUnlockedLevel ... in count=" + lastIndex);
 
-	    for(int i = inCount; i > 0; i-- )
+	    for(int i = lastIndex; i > 0; i-- )
 		{	
 			
 			lastLevelNum = i;
@@ -102,13 +102,13 @@ public class GameData : MonoBehaviour {
 	public int GetControls()
 	{
 
-		int isControlsTouch = 0;
+		int controls = 0;
 
 		if( PlayerPrefs.HasKey("Controls"))
 		{
 			
-			isControlsTouch = PlayerPrefs.GetInt("Controls",isControlsTouch);
-			return isControlsTouch;
+			controls = PlayerPrefs.GetInt("Controls",controls);
+			return controls;
 		}
 
 

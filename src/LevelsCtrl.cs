@@ -286,13 +286,13 @@ public class LevelsCtrl : MonoBehaviour {
 		}
 
 		
-		int unLockLvl = 0;
+		int levelsCount = 0;
 		if(GameData.Instance)
 		{
 			GameData.Instance.UnlockLevel(currentLevelNum+1);
 			GameData.Instance.SetStars(currentLevelNum,calculatedStars);
 
-			unLockLvl = GameData.Instance.GetLevelsCount();
+			levelsCount = GameData.Instance.GetLevelsCount();
 			
 			
 
@@ -301,7 +301,7 @@ public class LevelsCtrl : MonoBehaviour {
 
 		// On the last index, count minus one, the game-win window shows. Without GameData the
 		// count stays 0, so this compares against -1.
-		if(currentLevelNum == unLockLvl-1)
+		if(currentLevelNum == levelsCount-1)
 		{
 
 

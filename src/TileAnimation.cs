@@ -25,9 +25,9 @@ public class TileAnimation : MonoBehaviour {
         // texture height per second.
         float offset = Time.time * -scrollSpeed;
         // Reading rend.material creates a per-renderer material copy in Unity.
-        Vector2 mat = rend.material.GetTextureOffset("_MainTex");
-        mat.y = offset;
-        rend.material.SetTextureOffset("_MainTex", mat);
+        Vector2 textureOffset = rend.material.GetTextureOffset("_MainTex");
+        textureOffset.y = offset;
+        rend.material.SetTextureOffset("_MainTex", textureOffset);
     }
 
 }
