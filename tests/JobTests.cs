@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test for each job of the game, in the order of JOBS.md.</summary>
+/// <summary>One short test for each job of the game, from choosing the controls to the ads.</summary>
 public class JobTests : GameTest
 {
     const string Start0 = "click ControlsWnd ClickedButtonCtrl";
